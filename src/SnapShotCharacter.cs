@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SnapShotCharacter : MonoBehaviour {
+	public long playerCharacterId;
+	public CharacterOutfitHelper characterOutfitHelper;
+}
