@@ -115,10 +115,12 @@ public class NewWorldMapMenu : Menu {
 
 	/// <summary>
 	/// Rebuilds the objective panel for the current tutorial state. objectiveQuestId and
-	/// objectiveMapNodeId are not reset here, so states that don't assign them (the 1_2 unlock and
-	/// PvP states, and any unlisted state) keep the values from an earlier call.
+	/// objectiveMapNodeId start from 0, so states that don't assign them (the 1_2 unlock and
+	/// PvP states, and any unlisted state) have no objective quest or node.
 	/// </summary>
 	public void checkTutorial(){
+		objectiveQuestId = 0;
+		objectiveMapNodeId = 0;
 
 		WorldMapObjective newWorldMapObjective = null;
 		int achievementIdToCheck = 0;
@@ -286,10 +288,11 @@ public class NewWorldMapMenu : Menu {
 		// Zero means this state has no story battle to point at.
 		if (objectiveQuestId != 0) {
 			foreach(NewMapNode mapNode in mapNodeList){
-				// The first node with a matching id wins. If none matches, the indicator keeps its
-				// previous position.
+				// The first node with a matching id wins and shows the indicator. If none matches,
+				// the indicator keeps its previous position and visibility.
 				if(mapNode.mapNodeID == objectiveMapNodeId){
 					battleIndicatorHolder.anchoredPosition = mapNode.gameObject.GetComponent<RectTransform>().anchoredPosition;
+					battleIndicatorHolder.gameObject.SetActive(true);
 					break;
 				}
 			}
@@ -341,8 +344,7 @@ public class NewWorldMapMenu : Menu {
 			noObjectiveText.gameObject.SetActive(false);
 
 			// Runs after the indicator and panel are already set for this call. The zeroed ids
-			// affect later readers of these fields and the next call in states that don't assign
-			// them.
+			// affect later readers of these fields.
 			if (!newWorldMapObjective.HasCompletedPrerequisites ()) {
 
 				objectiveQuestId = 0;
