@@ -84,6 +84,7 @@ public class Tavern {
 		if (scene == "RaidCombatScene") {
 			return screen.AppendLine("Scene: RaidCombatScene, party " + string.Join(", ", GameState.me.playerRaidData.teammatesCharactersIDList)).ToString();
 		}
+		screen.AppendLine("Tutorial: " + GameState.me.currentTutorialEnum);
 		foreach (GameObject root in roots) {
 			Describe(root, screen);
 		}
