@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using Xunit;
 
 public class RaidMenuTests {
-	static System.Action<System.Text.Json.Nodes.JsonObject> Hp(double percentLeft) {
-		return data => data["server"]["players"]["token-anna"]["raid_hp_percent_left"] = percentLeft;
-	}
-
 	[Fact]
 	public void OpeningShowsRewardsDragonAndTeammates() {
 		Tavern tavern = Game.Open(null, "raid");
@@ -45,7 +41,7 @@ public class RaidMenuTests {
 
 	[Fact]
 	public void DropdownIsOfferedOnlyAtFullHp() {
-		Tavern tavern = Game.Open(Hp(0.4567), "raid", "level:1");
+		Tavern tavern = Game.Open(data => data["server"]["players"]["token-anna"]["raid_hp_percent_left"] = 0.4567, "raid", "level:1");
 		string screen = tavern.Screen();
 		Assert.DoesNotContain("Level Dropdown", screen);
 		Assert.Contains("Raid Level: Level 2", screen);
