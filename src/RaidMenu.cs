@@ -168,10 +168,13 @@ public class RaidMenu : Menu
 			Debug.Log(teammatesIds[i]);
 			Debug.Log(playerCharacters);
             // A teammate without character data gets a random character of the player's own,
-            // excluding characterType 1.
+            // excluding characterType 1, and none when the player owns no other character.
             if(playerCharacters == null)
             {
-                teammatesCharacterIds.Add(randomTeammateExceptMainCharacter());
+                if(GameState.me.playerCharacterIds.Exists(id => GameState.characters[id].characterType != 1))
+                {
+                    teammatesCharacterIds.Add(randomTeammateExceptMainCharacter());
+                }
             }
             else
             {
@@ -268,6 +271,7 @@ public class RaidMenu : Menu
         }
         else
         {
+            dropDownButtonObject.SetActive(true);
             var options = new List<Dropdown.OptionData>();
             for(int i = 1; i <= GameState.me.currentRaidLevel; i ++)
             {
@@ -278,9 +282,12 @@ public class RaidMenu : Menu
         }
         levelLabelText.text = string.Format("Level {0}", GameState.me.playerRaidData.raidLevel);
 
-        // Selects the last option, the highest level. Example: currentRaidLevel 3 gives "Level
-        // 1".."Level 3", and index 2 is selected.
-        raidLevelDifficultyDropDown.value = raidLevelDifficultyDropDown.options.Count - 1;
+        if(GameState.me.playerRaidData.raidHpPercentLeft == 1)
+        {
+            // Selects the last option, the highest level. Example: currentRaidLevel 3 gives "Level
+            // 1".."Level 3", and index 2 is selected.
+            raidLevelDifficultyDropDown.value = raidLevelDifficultyDropDown.options.Count - 1;
+        }
     }
 
     /// <summary>
@@ -307,8 +314,11 @@ public class RaidMenu : Menu
 	{
 		AudioSystem.PlaySFX( "ui/sfx_embarkquest" );
 
-        // The player's first character is appended to the same list that playerRaidData holds.
-        teammatesCharacterIds.Add(GameState.me.playerCharacterIds[0]);
+        // The player's first character is appended once to the same list that playerRaidData holds.
+        if(!teammatesCharacterIds.Contains(GameState.me.playerCharacterIds[0]))
+        {
+            teammatesCharacterIds.Add(GameState.me.playerCharacterIds[0]);
+        }
         TavernMenuManager.Instance.blocker.HideAll(true);
 		DoFatigueCheck();
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xunit;
 
 public class RaidMenuTests {
@@ -47,6 +48,17 @@ public class RaidMenuTests {
 		Assert.Contains("Raid Level: Level 2", screen);
 		Assert.Contains("Dragon HP: HP Remaining: 11,417/25,000", screen);
 		Assert.Equal(2, (int)Tavern.server.data["players"]["token-anna"]["raid_level"]);
+
+		Tavern.server.data["players"]["token-anna"]["raid_hp_percent_left"] = 1.0;
+		tavern.manager.raidMenu.ShowMenu();
+		Assert.Contains("Level Dropdown: Level 1 | Level 2 | Level 3", tavern.Screen());
+	}
+
+	[Fact]
+	public void TeammateWithoutDataIsLeftOutWhenThePlayerOwnsOnlyMainCharacters() {
+		Task<Tavern> opening = Task.Run(() => Game.Open(data => data["characters"].AsArray().RemoveRange(1, 2), "raid"));
+		Assert.True(opening.Wait(10000));
+		Assert.Equal(new long[] { 22, 31 }, GameState.me.playerRaidData.teammatesCharactersIDList);
 	}
 
 	[Fact]
@@ -56,7 +68,7 @@ public class RaidMenuTests {
 		Assert.Contains("Dragon HP: HP Remaining: 10,000/10,000", tavern.Screen());
 
 		Tavern.server.data["players"]["token-anna"]["raid_hp_percent_left"] = 0.5;
-		tavern.Perform("raid");
+		tavern.manager.raidMenu.ShowMenu();
 		Assert.Contains("Dragon Name: Dragon (Level 1)", tavern.Screen());
 	}
 
@@ -99,5 +111,11 @@ public class RaidMenuTests {
 
 		tavern.Perform("accept");
 		Assert.Contains("Scene: RaidCombatScene", tavern.Screen());
+	}
+
+	[Fact]
+	public void EmbarkingAgainAfterCancellingAddsTheFirstCharacterOnce() {
+		Tavern tavern = Game.Open(data => data["player"]["Fatigue"] = 90, "raid", "raid-embark", "cancel", "raid-embark", "accept");
+		Assert.Matches("Scene: RaidCombatScene, party 22, 31, 1[23], 11\\r?\\n", tavern.Screen());
 	}
 }
