@@ -89,7 +89,7 @@ public class QuestInformationPanel : MonoBehaviour
 			// on an already-configured normal button.
 			configureDifficultyButtons();
 
-			normalButton.GetComponent<WorldmapNodeDifficulty>().onPress();
+			normalButton.onPress();
 
 			worldmapCombatPanel.SetActive( true );
 		}
