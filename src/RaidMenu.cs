@@ -162,7 +162,6 @@ public class RaidMenu : Menu
         for (int i = 0; i < teammatesIds.Count; i++)
         {
             teammatesIDList.Add(teammatesIds[i].AsLong);
-            Dictionary<long, PlayerCharacterData> characters = new Dictionary<long, PlayerCharacterData>();
             
             JSONArray playerCharacters = playerCharacterDatas[teammatesIds[i]]["playerCharacters"] as JSONArray;
 			Debug.Log(teammatesIds[i]);
