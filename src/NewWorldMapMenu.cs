@@ -315,7 +315,6 @@ public class NewWorldMapMenu : Menu {
 		if (achievementIdToCheck != 0 && AchievementCollection.achievementConfigs.ContainsKey (achievementIdToCheck)) {
 			AchievementConfig achievementConfig = AchievementCollection.achievementConfigs [achievementIdToCheck];
 
-			bool isAchievementCompleted = GameState.me.CompletedAchievement (achievementIdToCheck, 0);
 			// Only the achievement's first requirement is shown, so reqIds must hold at least one
 			// entry.
 			int achievementRequirementIndex = achievementConfig.reqIds [0];
